@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class ground : MonoBehaviour {
+	private float sizeX;
+	
+	public ground () {
+		
+	}
+	
+	void Start () {
+		sizeX=GetComponent<Renderer>().bounds.size.x;
+	}
+
+	void Update () {
+		if(transform.position.x<Camera.main.ScreenToWorldPoint(new Vector3(-Screen.width*4,0,0)).x){ 
+		GameObject.Find("_gameSetup").SendMessage("SetGround",1);
+		Destroy(gameObject);
+		}
+	}
+}
