@@ -99,7 +99,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return "(" + x + ", " + y + ", " + width + "x" + height + ")";
+			return "(" + x.ToString("0") + ", " + y.ToString("0") + ", " + width.ToString("0") + "x" + height.ToString("0") + ")";
 		}
 	}
 
