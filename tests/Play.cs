@@ -58,14 +58,15 @@ static class Play
 		Vector3 wait = GameObject.Find("waitPos").transform.position;
 		poles next = Engine.Components<poles>().Where(p => p.transform.position.x > wait.x + 0.5f).OrderBy(p => p.transform.position.x).First();
 		float top = next.transform.position.y + next.GetComponent<Renderer>().bounds.size.y / 2;
-		float speed = (next.transform.position.x - wait.x) / (float)Math.Sqrt(2 * (wait.y - 0.25f - top) / 9.81f);
-		return Throw(-(float)Math.Sqrt(speed / 18), 0) + Do("wait 2");
+		float t = (float)Math.Sqrt(2 * (wait.y - 0.25f - top) / 9.81f), gap = next.transform.position.x - wait.x;
+		// pulled back by d, the bird flies at 18 d * d and must cover d + gap while falling onto the top
+		return Throw(-(1 + (float)Math.Sqrt(1 + 72 * t * gap)) / (36 * t), 0) + Do("wait 1");
 	}
 
 	// A weak flat throw: the bird clears its pole and drops into the water before the next one.
 	public static string Miss()
 	{
-		return Throw(-0.29f, 0) + Do("wait 3");
+		return Throw(-0.36f, 0) + Do("wait 3");
 	}
 
 	public static Engine.Drawn Drawn(string text)
