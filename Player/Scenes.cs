@@ -27,11 +27,12 @@ static class Scenes
 	}
 
 	// The game: the bird waits on the slingshot, which stands on the first pole (x = -1.2, where
-	// setup lays it); poles stand 0.3 out of the water, below the screen's middle.
+	// setup lays it), a hair in front of the middle of its strings, so that a touch let go without
+	// a pull puts it back; poles stand 0.3 out of the water, below the screen's middle.
 	static void MainScene()
 	{
 		GameObject view = Camera();
-		GameObject birdObject = Art(Audio(Obj("bird", -1.2f, -0.9f)), 0.5f, 0.5f);
+		GameObject birdObject = Art(Audio(Obj("bird", -1.19f, -0.9f)), 0.5f, 0.5f);
 		birdObject.AddComponent<Rigidbody2D>().isKinematic = true;
 		birdObject.AddComponent<BoxCollider2D>();
 		bird bird = Script<bird>(birdObject);
@@ -43,7 +44,7 @@ static class Scenes
 		slingshot slingshot = Script<slingshot>(slingshotObject);
 		slingshot.leftOrigin = Obj("leftOrigin", -1.35f, -0.9f).transform;
 		slingshot.rightOrigin = Obj("rightOrigin", -1.05f, -0.9f).transform;
-		slingshot.waitPos = Obj("waitPos", -1.2f, -0.9f).transform;
+		slingshot.waitPos = Obj("waitPos", -1.19f, -0.9f).transform;
 		slingshot.leftRenderer = slingshot.leftOrigin.gameObject.AddComponent<LineRenderer>();
 		slingshot.rightRenderer = slingshot.rightOrigin.gameObject.AddComponent<LineRenderer>();
 		slingshot.trajectoryRenderer = slingshotObject.AddComponent<LineRenderer>();
