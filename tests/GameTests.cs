@@ -18,13 +18,15 @@ public class GameTests
 		Assert.Equal(new[] { 20, 20, 20, 150, 20, 20 }, new[] { Count("mountain"), Count("greenTree") + Count("mill"), Count("cloud1"), Count("water"), Count("ground"), Count("pole") });
 		Transform cloud = GameObject.Find("cloud1(Clone)").transform, water = GameObject.Find("water1(Clone)").transform;
 		Transform mountain = GameObject.Find("mountain1(Clone)")?.transform ?? GameObject.Find("mountain2(Clone)").transform;
+		GameObject.Find("_gameSetup").SendMessage("SetTrees", 60);
 		Vector3 cloudAt = cloud.position, waterAt = water.position, mountainAt = mountain.position;
 		Play.Throw(-1, 0);
 		Play.Do("wait 0.3");
 		Assert.True(cloud.position.x < cloudAt.x);
 		Assert.NotEqual(waterAt.y, water.position.y);
 		Assert.True(mountain.position.x > mountainAt.x);
-		foreach (mill mill in Engine.Components<mill>()) Assert.NotEqual(0, mill.transform.rotation.z);
+		Assert.All(Engine.Components<mill>(), mill => Assert.NotEqual(0, mill.transform.rotation.z));
+		Assert.NotEmpty(Engine.Components<mill>());
 
 		Play.Do("wait 2");
 		float last = Engine.Components<poles>().Max(p => p.transform.position.x), edge = Camera.main.transform.position.x + 3;
