@@ -139,9 +139,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 
@@ -212,6 +210,7 @@ namespace UnityEngine
 		{
 			deltaTime = timeScale / 60f;
 			time += deltaTime;
+			// Start runs before a script's first Update: here, and below for what a Start laid out.
 			foreach (MonoBehaviour script in Scripts()) Begin(script);
 			Physics();
 			foreach (MonoBehaviour script in Scripts())
