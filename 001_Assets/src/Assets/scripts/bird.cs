@@ -40,7 +40,7 @@ public class bird : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter2D (Collision2D coll) {
-		if (slingshot.state != 2) return;
+		if (slingshot.GetState () != 2) return;
 		if (coll.gameObject.GetComponent<poles>() != null) {
 			//Land on the pole: take the poles passed, and move the slingshot onto the pole's top
 			bonus = GameObject.Find ("score").transform.position.x - score;
