@@ -50,7 +50,7 @@ static class Scenes
 		slingshot.trajectoryRenderer = slingshotObject.AddComponent<LineRenderer>();
 		slingshot.character = birdObject.transform;
 		slingshot.bird = bird;
-		slingshot.smoke = Script<smoke>(Art(new GameObject("smoke"), 0.3f, 0.3f)).transform;
+		slingshot.smoke = Prefab<smoke>("smoke", 0.3f, 0.3f, 0);
 		bird.slingshot = slingshot;
 
 		camera camera = Script<camera>(view);

@@ -20,7 +20,7 @@ namespace UnityEngine
 		// Clones the object with copies of its components, named "NAME(Clone)", into the loaded scene.
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+			GameObject source = Owner(original);
 			GameObject clone = new GameObject(source.name + "(Clone)");
 			clone.components.Clear();
 			foreach (Component c in source.components)
@@ -39,13 +39,19 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			T clone = Instantiate(original);
-			Transform t = (clone as GameObject ?? ((Component)(Object)clone).gameObject).transform;
+			Transform t = Owner(clone).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return clone;
 		}
 
-		// Removes the object at the end of the frame.
+		// The object itself, or the one a component is on.
+		static GameObject Owner(Object obj)
+		{
+			return obj as GameObject ?? ((Component)obj).gameObject;
+		}
+
+		// Removes the object once the frame's Updates are done, or at the end of the frame.
 		public static void Destroy(Object obj)
 		{
 			Engine.doomed.Add((GameObject)obj);
