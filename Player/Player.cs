@@ -87,7 +87,7 @@ public static class Player
 	}
 
 	// Presses and releases the pointer in one frame on the middle of the n-th button drawn last frame
-	// with that texture or text, if it is on the screen.
+	// with that texture or text, if it is on the screen and within the scroll view that holds it.
 	static void Click(string name, int n)
 	{
 		Engine.Drawn button = Engine.lastDrawn.Where(d => d.kind == "button" && d.text == name).Skip(n - 1).FirstOrDefault();
@@ -97,7 +97,7 @@ public static class Player
 			return;
 		}
 		Vector2 middle = new Vector2(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
-		if (middle.x < 0 || middle.x >= Screen.width || middle.y < 0 || middle.y >= Screen.height)
+		if (!button.clip.Contains(middle))
 		{
 			Engine.Log(name + " is off the screen");
 			return;

@@ -28,7 +28,7 @@ public class MenuTests
 		foreach ((string button, string scene) in new[] { ("shopButton", "shop"), ("prizeButtonBG", "spin"), ("prizeButton", "spin") })
 		{
 			Play.Boot();
-			Assert.EndsWith("sound: buttonSound\n", Play.Do("wait 2", "click " + button));
+			Assert.EndsWith("click " + button + "\nsound: buttonSound\n", Play.Do("wait 2", "click " + button));
 			Assert.Equal("menu", Engine.scene);
 			Assert.Equal("scene: " + scene + "\n", Play.Do("wait 0.5"));
 		}

@@ -57,8 +57,12 @@ public class ShopTests
 		Assert.Equal(240, Play.Find<shop>("shop").scrollPosition.y);
 		Assert.Contains("sound: owlSound", Play.Do("click unlockButton 4"));
 		Assert.Equal(1, PlayerPrefs.GetInt("yellow"));
+		int candies = PlayerPrefs.GetInt("candies");
 
+		Assert.Contains("buyButton is off the screen", Play.Do("click buyButton"));
 		Assert.Contains("scene: menu", Play.Do("click backButton", "wait 0.5"));
+		Assert.Equal(3, PlayerPrefs.GetInt("aims"));
+		Assert.Equal(candies, PlayerPrefs.GetInt("candies"));
 		Play.Do("wait 1", "click shopButton", "wait 1");
 		Assert.Contains("scene: menu", Play.Do("key Escape"));
 	}

@@ -159,7 +159,7 @@ namespace UnityEngine
 	internal static class Engine
 	{
 		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public float until; }
-		internal class Drawn { public string kind, text; public Rect rect; public float angle; }
+		internal class Drawn { public string kind, text; public Rect rect, clip; public float angle; }
 
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static List<GameObject> objects = new List<GameObject>();
@@ -180,7 +180,9 @@ namespace UnityEngine
 
 		internal static List<Drawn> drawn = new List<Drawn>(), lastDrawn = new List<Drawn>();
 		internal static Vector2 guiOffset;
+		internal static Rect guiClip, screen = new Rect(0, 0, Screen.width, Screen.height);
 		internal static float guiAngle;
+		static bool taken;
 
 		internal static void Log(string line)
 		{
@@ -231,9 +233,11 @@ namespace UnityEngine
 				if (source.playing && !source.paused && !AudioListener.pause && source.clip.length > 0)
 					source.time = (source.time + 1 / 60f) % source.clip.length;
 			drawn = new List<Drawn>();
+			taken = false;
 			foreach (MonoBehaviour script in Scripts().Where(s => s.started))
 			{
 				guiOffset = Vector2.zero;
+				guiClip = screen;
 				guiAngle = 0;
 				Call(script, "OnGUI", null);
 			}
@@ -342,13 +346,16 @@ namespace UnityEngine
 			o.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other });
 		}
 
-		// Records a label or button (moved by the scroll view it is in) and tells whether the pointer is on it.
+		// Records a label or button (moved and clipped by the scroll view it is in) and tells whether the pointer
+		// is on it where it shows; the first such button of the frame takes the pointer, so later ones are not on it.
 		internal static bool Draw(string kind, Rect rect, string text)
 		{
 			rect.x += guiOffset.x;
 			rect.y += guiOffset.y;
-			drawn.Add(new Drawn { kind = kind, rect = rect, text = text, angle = guiAngle });
-			return rect.Contains(pointer);
+			drawn.Add(new Drawn { kind = kind, rect = rect, clip = guiClip, text = text, angle = guiAngle });
+			bool on = kind == "button" && !taken && rect.Contains(pointer) && guiClip.Contains(pointer);
+			taken |= on;
+			return on;
 		}
 	}
 }

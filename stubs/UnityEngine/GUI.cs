@@ -57,18 +57,20 @@ namespace UnityEngine
 			return Engine.Draw("button", position, image.name) && Engine.held;
 		}
 
-		// What is drawn until EndScrollView moves by the view's place less the scroll, kept within the content.
+		// What is drawn until EndScrollView shows only within the view's position and moves by the view's place less the scroll, kept within the content.
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, GUIStyle horizontal, GUIStyle vertical)
 		{
 			scrollPosition.x = System.Math.Clamp(scrollPosition.x, 0, System.Math.Max(0, viewRect.width - position.width));
 			scrollPosition.y = System.Math.Clamp(scrollPosition.y, 0, System.Math.Max(0, viewRect.height - position.height));
 			Engine.guiOffset = new Vector2(position.x - scrollPosition.x, position.y - scrollPosition.y);
+			Engine.guiClip = position;
 			return scrollPosition;
 		}
 
 		public static void EndScrollView()
 		{
 			Engine.guiOffset = Vector2.zero;
+			Engine.guiClip = Engine.screen;
 		}
 	}
 
