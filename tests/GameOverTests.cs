@@ -50,10 +50,23 @@ public class GameOverTests
 		Play.Land();
 		Assert.Equal(1, Play.Find<bird>("bird").score);
 
+		// saved while it is still being rewound, the bird is put back on the slingshot
+		Play.Throw(-0.36f, 0);
+		Play.Do("wait 0.7");
+		Assert.Equal(4, Play.Find<slingshot>("slingshot").state);
+		Play.Do("click saveButton", "wait 0.1");
+		Play.Land();
+		Assert.Equal(2, Play.Find<bird>("bird").score);
+
 		PlayerPrefs.SetInt("save", 0);
 		Play.Miss();
 		Assert.NotNull(Play.Drawn("YOU LOST"));
 		Assert.Null(Play.Drawn("saveButton"));
+		// the lost game takes no more throws, nor an aim
+		Assert.Null(Play.Drawn("aimButton"));
+		Play.Land();
+		Assert.Equal(2, Play.Find<bird>("bird").score);
+		Assert.Equal(2, PlayerPrefs.GetInt("highscore"));
 	}
 
 	[Fact]

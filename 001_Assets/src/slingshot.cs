@@ -108,7 +108,7 @@ public class slingshot : MonoBehaviour
             index = 0;
             if (Input.GetMouseButtonDown(0))
             {
-                if (GameObject.Find("pause").transform.position.x == -100 && !arrowPressed) {
+                if (GameObject.Find("pause").transform.position.x == -100 && !arrowPressed && !bird.gameOver) {
 
                     if (Input.mousePosition.x < arrowButtonPos.x || Input.mousePosition.y > Screen.height / 1.4f ||
                     (Input.mousePosition.y < Screen.height / 1.6f && Input.mousePosition.y > Screen.width / 5))
@@ -350,7 +350,7 @@ public class slingshot : MonoBehaviour
 
 
         if (PlayerPrefs.GetInt("aims") > 0 && !aimNeeded && state == 0) {
-            if (GameObject.Find("pause").transform.position.x == -100)
+            if (GameObject.Find("pause").transform.position.x == -100 && !bird.gameOver)
             {
 
                 if (GUI.Button(aimButtonPos, aimButton))

@@ -109,7 +109,7 @@ public class gameOver : MonoBehaviour {
 					//Give the user another chance/life
 					this.bird.gameOver = false;
 					this.scoreReported = false;
-					this.bird.slingshot.state = SlingshotState.idle;
+					this.bird.slingshot.LoadCharacter ();
 					PlayerPrefs.SetInt ("save", PlayerPrefs.GetInt ("save") - 1);
 				}
 				//Draw the number of saves the user has left next to the save button
