@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class shop : MonoBehaviour {
 private Rect shopTitlePos;
 public Texture backButton; 

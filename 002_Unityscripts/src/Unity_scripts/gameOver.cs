@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class gameOver : MonoBehaviour {
 	public bird bird;
 	public share share;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class leaderboard : MonoBehaviour {
 	void Update () {
 		//gameOver moves this object to x = 1 to show the leaderboard

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class menu : MonoBehaviour {
 	float angle = 0;
 	float maxAngle = 40;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class share : MonoBehaviour {
 	//Hand the text to the phone's message composer
 	public void Share (string text) {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[System.Serializable]
 public class bgMusic : MonoBehaviour {
 	public float soundTime;
 	public float interval;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class bird : MonoBehaviour {
 	public slingshot slingshot;
 	public bool gameOver;

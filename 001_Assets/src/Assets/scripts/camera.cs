@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[System.Serializable]
 public class camera : MonoBehaviour {
 	public Transform bird;
 	public slingshot slingshot;

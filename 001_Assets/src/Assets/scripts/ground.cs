@@ -1,13 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[System.Serializable]
 public class ground : MonoBehaviour {
 	private float sizeX;
-	
-	public ground () {
-		
-	}
 	
 	void Start () {
 		sizeX=GetComponent<Renderer>().bounds.size.x;

@@ -1,11 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[System.Serializable]
 public class mill : MonoBehaviour {
-	
-	public mill () {
-	}
 	
 	void Start () {
 	}

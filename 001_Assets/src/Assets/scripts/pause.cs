@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 
-[System.Serializable]
 public class pause : MonoBehaviour {
 	public bird bird;
 	public Texture homeButton;

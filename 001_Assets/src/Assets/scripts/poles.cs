@@ -1,15 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[System.Serializable]
 public class poles : MonoBehaviour {
 	public bool scoreFlag=false;
 	public bool flag2=false;
 	private float sizeX;
-	
-	public poles () {
-		
-	}
 	
 	void Start () {
 		sizeX=GetComponent<Renderer>().bounds.size.x;

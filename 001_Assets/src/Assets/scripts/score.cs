@@ -1,16 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[System.Serializable]
 public class score : MonoBehaviour {
 	public bird bird;
 	public bool showFlag;
 	private Rect scorePos;
 	private Rect bonusPos;
 	public GUISkin skin;
-	
-	public score () {
-	}
 	
 	void Start () {
 		scorePos=new Rect(Screen.width/2-Screen.width/8,Screen.height/10,Screen.width/4,Screen.height/4);

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class setup : MonoBehaviour
 {
 	public Transform mountain1;
@@ -30,7 +29,7 @@ public class setup : MonoBehaviour
 	private float poleSizeX;
 
 	// Use this for initialization
-	public virtual void Start ()
+	public void Start ()
 	{
 		offsetX = Camera.main.ScreenToWorldPoint (new Vector3 (0, 0, 0)).x;
 		screenWidthX = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width, 0, 0)).x;
@@ -54,12 +53,12 @@ public class setup : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	public virtual void Update ()
+	public void Update ()
 	{
 	
 	}
 	
-	public virtual void SetMountains(int count)
+	public void SetMountains(int count)
 	{
 		float rnd = 0;
 		float mountainPosRndX = 0;
@@ -85,7 +84,7 @@ public class setup : MonoBehaviour
 		}
 	}
 
-	public virtual void SetTrees(int count)
+	public void SetTrees(int count)
 	{
 		float rnd = 0;
 		float treePosRndX = 0;
@@ -114,7 +113,7 @@ public class setup : MonoBehaviour
 		}
 	}
 
-	public virtual void SetPoles(int count)
+	public void SetPoles(int count)
 	{
 		float rnd = 0;
 		float polePosRndX = 0;
@@ -164,7 +163,7 @@ public class setup : MonoBehaviour
 		}
 	}
 	
-	public virtual void SetClouds(int count)
+	public void SetClouds(int count)
 	{
 		float rnd = 0;
 		float cloudPosRndX = 0;
@@ -215,7 +214,7 @@ public class setup : MonoBehaviour
 		}
 	}
 
-	public virtual void SetWater(int count)
+	public void SetWater(int count)
 	{
 		Transform water = null;
 		for (int i = 0; i < count; i++)
@@ -248,7 +247,7 @@ public class setup : MonoBehaviour
 		} 
 	}
 
-	public virtual void SetGround(int count)
+	public void SetGround(int count)
 	{
 		Transform groundBlock = null;
 		for (int i = 0; i < count; i++)
@@ -263,9 +262,5 @@ public class setup : MonoBehaviour
 			
 			groundPosX += ground.GetComponent<Renderer>().bounds.size.x;
 		} 
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class spin : MonoBehaviour {
 	
 	float torque = -5008;
@@ -45,7 +44,7 @@ public class spin : MonoBehaviour {
 	public AudioClip spinSound;
 	public AudioClip prizeSound;
 	
-	public virtual void Start () {
+	public void Start () {
 		spinTitlePos = new Rect(Screen.width / 2 - Screen.width / 4, 0, Screen.width / 2, Screen.height / 10);
 		tipPos = new Rect(Screen.width / 2 - Screen.width / 2.4f, Screen.height / 16, Screen.width / 1.2f, Screen.height / 4);
 		timerPos = new Rect(0, Screen.height / 2 - Screen.height / 8, Screen.width, Screen.height / 4);
@@ -59,7 +58,7 @@ public class spin : MonoBehaviour {
 		backButtonPos = new Rect(Screen.width / 32, Screen.width / 32, Screen.width / 4, Screen.width / 8);
 	}
 	
-	public virtual void Update () {
+	public void Update () {
 		if(!isSpinning){
 			if(transform.rotation.z != 0){
 				if(spinCount == 1){
@@ -111,7 +110,7 @@ public class spin : MonoBehaviour {
 		}
 	}
 	
-	public virtual void OnGUI () {
+	public void OnGUI () {
 		GUI.skin = skin;
 		skin.label.fontSize = Screen.width / 14;
 		skin.label.normal.textColor = new Color(1,1,1,1);
@@ -273,7 +272,7 @@ public class spin : MonoBehaviour {
 		}
 	}
 	
-	public virtual void Spin () {
+	public void Spin () {
 		randomNum = Random.Range (0,8);
 		if(randomNum == 3){
 			randomNum = Random.Range (0,8);
@@ -312,13 +311,13 @@ public class spin : MonoBehaviour {
 		}
 	}
 
-	public virtual void Increment (int count) {
+	public void Increment (int count) {
 		for(int x=0; x<count; x++){
 			torque = torque + 39.25f;
 		}
 	}
 	
-	public virtual IEnumerator LoadLevelAfter (string level, float time) {
+	public IEnumerator LoadLevelAfter (string level, float time) {
 		yield return new WaitForSeconds (time);
         
 		Application.LoadLevel (level);

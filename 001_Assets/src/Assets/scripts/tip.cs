@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class tip : MonoBehaviour {
 	public bird bird;
 	
@@ -10,18 +9,18 @@ public class tip : MonoBehaviour {
 	public Rect tipPos;
 	public GUISkin skin;
 	
-	public virtual void Start () {
+	public void Start () {
 		skin.label.normal.textColor = new Color(1,1,1,1);
 		tipPos = new Rect(0, Screen.height / 2 - Screen.height / 16, Screen.width, Screen.height / 8);
 	}
 	
-	public virtual void Update () {
+	public void Update () {
 		if(bird.slingshot.arrowPressed){
 			transform.position = new Vector3(-100, transform.position.y, transform.position.z);
 		}
 	}
 	
-	public virtual void OnGUI () {
+	public void OnGUI () {
 		GUI.skin = skin;
 		if(transform.position.x == 0){
 			skin.label.fontSize = Screen.width / 15;

@@ -1,16 +1,15 @@
 using UnityEngine;
 
-[System.Serializable]
 public class trees : MonoBehaviour {
 
 	float speedReduction = 1000;
 	float sizeX;
 
-	public virtual void Start () {
+	public void Start () {
 		sizeX = GetComponent<Renderer>().bounds.size.x;
 	}
 	
-	public virtual void Update () {
+	public void Update () {
 		if(GameObject.Find ("pause").transform.position.x == -100){
 			transform.position = new Vector3(transform.position.x + GameObject.Find ("bird").GetComponent<Rigidbody2D>().velocity.x / speedReduction, transform.position.y, transform.position.z);
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class water : MonoBehaviour {
 
 	Vector3 pos1;
@@ -11,7 +10,7 @@ public class water : MonoBehaviour {
 	
 	float sizeX;
 	
-	public virtual void Start () {
+	public void Start () {
 		sizeX = GetComponent<Renderer>().bounds.size.x;
 		
 		pos1 = transform.position;
@@ -29,7 +28,7 @@ public class water : MonoBehaviour {
 		}
 	}
 	
-	public virtual void Update () {
+	public void Update () {
 		fraction = (Mathf.Sin(Time.time * speed) + 1.0f) / 2.0f;
 		transform.position = Vector3.Lerp (pos1, pos2, fraction);
 		
