@@ -7,9 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
-// The scripts name UnityEngine.UI and use none of it: the namespace only has to be there.
-namespace UnityEngine.UI { internal static class Namespace { } }
-
 namespace UnityEngine
 {
 	public class Object

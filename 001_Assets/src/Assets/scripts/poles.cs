@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class poles : MonoBehaviour {
 	public bool scoreFlag=false;
