@@ -21,7 +21,7 @@ public class slingshot : MonoBehaviour
 
 
     public float throwSpeed = 18;
-    Vector3 threshold = Vector3.zero;
+    Vector3 grabOffset = Vector3.zero;
 
 
     int length = 500;
@@ -115,7 +115,7 @@ public class slingshot : MonoBehaviour
                     {
                         Vector3 vec = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 						vec.z = 0;
-						threshold = vec - character.transform.position; //Used to make character be firstly touched at its center
+						grabOffset = vec - character.transform.position; //Used to make character be firstly touched at its center
 
 						GameObject.Find("origin").transform.position = vec;
 
@@ -147,14 +147,14 @@ public class slingshot : MonoBehaviour
 
 
 
-                if (Vector3.Distance(vec - threshold, mid) > upperLimit)
+                if (Vector3.Distance(vec - grabOffset, mid) > upperLimit)
                 {
-                    Vector3 offset = (vec - threshold - mid).normalized * upperLimit + mid;
+                    Vector3 offset = (vec - grabOffset - mid).normalized * upperLimit + mid;
                     character.transform.position = offset;
                 }
                 else
                 {
-                    character.transform.position = vec - threshold;
+                    character.transform.position = vec - grabOffset;
                     DrawStrings();
                 }
 

@@ -58,10 +58,9 @@ public class gameOver : MonoBehaviour {
 		//If the bird is dead (end menu should be present)
 		if (this.bird.gameOver == true) {
 			//Move the ad away from the screen (we don't want them to cover the UI)
-			int adX = 0;
-			Vector3 adY = GameObject.Find("Ads").transform.position;
-			adY.x = adX;
-			GameObject.Find("Ads").transform.position = adY;
+			Vector3 adPosition = GameObject.Find("Ads").transform.position;
+			adPosition.x = 0;
+			GameObject.Find("Ads").transform.position = adPosition;
 			//Report the user's score only once (not every frame)
 			if (scoreReported == false) {
 				Social.ReportScore((long)bird.score, "LEADERBOARD_ID", (bool success) => {
@@ -72,10 +71,9 @@ public class gameOver : MonoBehaviour {
 			if ((int)bird.score > PlayerPrefs.GetInt ("highscore"))
 				PlayerPrefs.SetInt ("highscore", (int)bird.score);
 			//Move the menu elements into the scene
-			float x = Camera.main.transform.position.x;
-			Vector3 y = transform.position;
-			y.x = x;
-			transform.position = y;
+			Vector3 position = transform.position;
+			position.x = Camera.main.transform.position.x;
+			transform.position = position;
 			//Draw the score and highest score GUIs
 			skin.label.fontSize = Screen.width/12;
 			skin.label.normal.textColor = new Color(49f/255f, 154f/255f, 253f/255f);
@@ -172,10 +170,9 @@ public class gameOver : MonoBehaviour {
 		}
 		//If the bird is not dead, move the endmenu away from the scene
 		else {
-			int x = -100;
-			Vector3 y = transform.position;
-			y.x = x;
-			transform.position = y;
+			Vector3 position = transform.position;
+			position.x = -100;
+			transform.position = position;
 		}
 	}
 
@@ -186,10 +183,9 @@ public class gameOver : MonoBehaviour {
 
 	public IEnumerator ShowAfter(float time){
 		yield return new WaitForSeconds (time);
-		int x = 1;
-		Vector3 y = GameObject.Find ("leaderboard").transform.position;
-		y.x = x;
-		GameObject.Find ("leaderboard").transform.position = y;
+		Vector3 position = GameObject.Find ("leaderboard").transform.position;
+		position.x = 1;
+		GameObject.Find ("leaderboard").transform.position = position;
 	}
 
 	public IEnumerator ShareAfter(float time){

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class poles : MonoBehaviour {
 	public bool scoreFlag=false;
-	public bool flag2=false;
+	public bool scoreBackFlag=false;
 	private float sizeX;
 	
 	void Start () {
@@ -16,14 +16,14 @@ public class poles : MonoBehaviour {
 			scorePosition=GameObject.Find("score").transform.position;
 			scorePosition.x=GameObject.Find("score").transform.position.x+1;
 			GameObject.Find("score").transform.position=scorePosition;
-			scoreFlag=true;flag2=false;
+			scoreFlag=true;scoreBackFlag=false;
 		}
 		
-		if(GameObject.Find("bird").transform.position.x<transform.position.x+0.5f && scoreFlag && !flag2){
+		if(GameObject.Find("bird").transform.position.x<transform.position.x+0.5f && scoreFlag && !scoreBackFlag){
 			scorePosition=GameObject.Find("score").transform.position;
 			scorePosition.x=GameObject.Find("score").transform.position.x-1;
 			GameObject.Find("score").transform.position=scorePosition;
-			flag2=true;scoreFlag=false;
+			scoreBackFlag=true;scoreFlag=false;
 		}
 		
 		if(transform.position.x<Camera.main.ScreenToWorldPoint(new Vector3(-Screen.width*4,0,0)).x){ 

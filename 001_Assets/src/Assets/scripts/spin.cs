@@ -9,8 +9,8 @@ public class spin : MonoBehaviour {
 	public int randomNum;
 	public bool isSpinning;
 	public bool isAvailable;
-	bool flag;
-	bool flag1;
+	bool tipSlideFlag;
+	bool spinButtonSlideFlag;
 	public bool isTaken;
 	public string prize = string.Empty;
 	public bool showPrize;
@@ -132,17 +132,17 @@ public class spin : MonoBehaviour {
 			GetComponent<AudioSource>().Play ();
 		}if(!isSpinning){
 			
-			if(!flag){
+			if(!tipSlideFlag){
 				tipPos.x = -tipPos.width;
-				flag = true;
+				tipSlideFlag = true;
 			}if(tipPos.x < Screen.width / 2 - Screen.width / 2.4f){
 				tipPos.x = tipPos.x + Screen.width * Time.deltaTime;
 			}
 			
 			if(isAvailable){
-				if(!flag1){
+				if(!spinButtonSlideFlag){
 					spinButtonPos.x = -spinButtonPos.width;
-					flag1 = true;
+					spinButtonSlideFlag = true;
 				}if(spinButtonPos.x < Screen.width / 2 - Screen.width / 6){
 					spinButtonPos.x = spinButtonPos.x + Screen.width * Time.deltaTime;
 				}
@@ -163,13 +163,13 @@ public class spin : MonoBehaviour {
 			tipPos.x = tipPos.x + Screen.width * Time.deltaTime;
 			if(tipPos.x >= Screen.width){
 				tipPos.x = Screen.width;
-				flag = false;
+				tipSlideFlag = false;
 			}
 			
 			spinButtonPos.x = spinButtonPos.x + Screen.width * Time.deltaTime;
 			if(spinButtonPos.x >= Screen.width){
 				spinButtonPos.x = Screen.width;
-				flag1 = false;
+				spinButtonSlideFlag = false;
 			}
 		}else{
 			skin.label.fontSize = Screen.width / 12;
