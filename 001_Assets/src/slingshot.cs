@@ -267,12 +267,10 @@ public class slingshot : MonoBehaviour
         Vector3 vector = mid - character.transform.position; //vector connecting mid point to character
 
         int vertexCount = 50;
-        float timeInterval = 2;
         Vector2[] vertexArr = new Vector2[vertexCount];
 
         vertexArr[0] = character.transform.position;
         Vector2 velocity = new Vector2(vector.x, vector.y) * throwSpeed * distance;
-        float timeIntervalValid = timeInterval / velocity.magnitude;
 
 
         for (int i = 1; i < vertexCount; i++)

@@ -221,26 +221,23 @@ public class setup : MonoBehaviour
 		{
 			water = Instantiate(water1);
 			
-			float newPosX = waterPosX;
 			Vector3 newPos = water.transform.position;
 			
-			newPos.x = newPosX;
+			newPos.x = waterPosX;
 			water.transform.position = newPos;
 			
 			water = Instantiate(water2);
 			
-			float newPosX2 = waterPosX - (water1.GetComponent<Renderer>().bounds.size.x/2);
 			Vector3 newPos2 = water.transform.position;
 			
-			newPos2.x = newPosX2;
+			newPos2.x = waterPosX - (water1.GetComponent<Renderer>().bounds.size.x/2);
 			water.transform.position = newPos2;
 			
 			water = Instantiate(water3);
 			
-			float newPosX3 = waterPosX;
 			Vector3 newPos3 = water.transform.position;
 			
-			newPos3.x = newPosX3;
+			newPos3.x = waterPosX;
 			water.transform.position = newPos3;
 			
 			waterPosX += water1.GetComponent<Renderer>().bounds.size.x;
@@ -254,10 +251,9 @@ public class setup : MonoBehaviour
 		{
 			groundBlock = Instantiate(ground);
 			
-			float newPosX = groundPosX;
 			Vector3 newPos = groundBlock.transform.position;
 			
-			newPos.x = newPosX;
+			newPos.x = groundPosX;
 			groundBlock.transform.position = newPos;
 			
 			groundPosX += ground.GetComponent<Renderer>().bounds.size.x;
