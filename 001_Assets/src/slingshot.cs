@@ -44,12 +44,12 @@ public class slingshot : MonoBehaviour
     float initialCamPos;
 
 
-    private Color purple = new Color(0.1922f, 0.6040f, 0.9921f, 1);
-    private Color brown = new Color(0.1216f, 0.4431f, 0.2706f, 1);
-    private Color green = new Color(0.9333f, 0.0667f, 0.0667f, 1);
-    private Color pink = new Color(0.8902f, 0.6353f, 0.1020f, 1);
-    private Color yellow = new Color(1, 0, 0.5922f, 1);
-    private Color black = new Color(0.1216f, 0.2314f, 0.1412f, 1);
+    private Color purpleColor = new Color(0.1922f, 0.6040f, 0.9921f, 1);
+    private Color cockColor = new Color(0.1216f, 0.4431f, 0.2706f, 1);
+    private Color polyColor = new Color(0.9333f, 0.0667f, 0.0667f, 1);
+    private Color pinkyColor = new Color(0.8902f, 0.6353f, 0.1020f, 1);
+    private Color yellowColor = new Color(1, 0, 0.5922f, 1);
+    private Color crowColor = new Color(0.1216f, 0.2314f, 0.1412f, 1);
 
     public Texture aimButton;
     public Rect aimButtonPos;
@@ -74,17 +74,17 @@ public class slingshot : MonoBehaviour
         trajectoryRenderer.sortingOrder = 2;
 
         if (PlayerPrefs.GetInt("bird") == 0)
-            trajectoryRenderer.SetColors(purple, purple);
+            trajectoryRenderer.SetColors(purpleColor, purpleColor);
         else if (PlayerPrefs.GetInt("bird") == 1)
-            trajectoryRenderer.SetColors(brown, brown);
+            trajectoryRenderer.SetColors(cockColor, cockColor);
         else if (PlayerPrefs.GetInt("bird") == 2)
-            trajectoryRenderer.SetColors(green, green);
+            trajectoryRenderer.SetColors(polyColor, polyColor);
         else if (PlayerPrefs.GetInt("bird") == 3)
-            trajectoryRenderer.SetColors(pink, pink);
+            trajectoryRenderer.SetColors(pinkyColor, pinkyColor);
         else if (PlayerPrefs.GetInt("bird") == 4)
-            trajectoryRenderer.SetColors(yellow, yellow);
+            trajectoryRenderer.SetColors(yellowColor, yellowColor);
         else if (PlayerPrefs.GetInt("bird") == 5)
-            trajectoryRenderer.SetColors(black, black);
+            trajectoryRenderer.SetColors(crowColor, crowColor);
 
 
         screenWidthX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
