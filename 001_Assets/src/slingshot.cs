@@ -24,8 +24,8 @@ public class slingshot : MonoBehaviour
     Vector3 grabOffset = Vector3.zero;
 
 
-    int length = 500;
-    Vector3[] positions = new Vector3[500];
+    const int length = 500;
+    Vector3[] positions = new Vector3[length];
     int index;
 
 
